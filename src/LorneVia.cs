@@ -31,7 +31,7 @@ namespace LorneVia
 				// Can only support one conf file, so there will be no open
 				openToolStripMenuItem.Visible = false;
 				// With a single version, the conf file is expected next to the running executable.
-				curConfFile = Process.GetCurrentProcess().MainModule.FileName;
+				curConfFile = Application.ExecutablePath;
 				curConfFile = Path.GetDirectoryName(curConfFile) + "\\velvorio.conf";
 				curConfVersion = GetConfVersion();
 				if (curConfVersion == null) {
