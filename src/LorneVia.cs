@@ -493,7 +493,7 @@ namespace LorneVia
 							// reader skips. With client-init on, the port is kept but commented
 							// out, so it loads back into the box.
 							line = "#ft-port=set";
-						} else if (clientInit) {
+						} else if (clientInitCheckBox.Checked) {
 							line = "#ft-port=" + ftPort.Trim();
 						} else {
 							line = "ft-port=" + ftPort.Trim();
