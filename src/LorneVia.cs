@@ -42,7 +42,9 @@ namespace LorneVia
 				// it to its conf file. This runs after InitializeComponent because it fills the
 				// Open menu.
 				curConfVersion = parseStartVelvoRioConf();
-				curConfFile = confTable[curConfVersion];
+				if (curConfVersion != null) {
+					curConfFile = confTable[curConfVersion];
+				}
 			}
 			// A null file name means the current conf file is read. BindData then makes the loaded
 			// values the baseline for unsaved-change checks.
@@ -107,10 +109,14 @@ namespace LorneVia
 				return null;
 			}
 
-			// Keeps only the first three characters as the registry key name, so "1.5.2" becomes
-			// "1.5". "Daily" is kept whole.
+			// Keeps the major version and the digits of the minor version as the registry key name,
+			// so "1.5.2" becomes "1.5" and "1.10" stays "1.10". "Daily" is kept whole.
 			if ((version.Length > 3) && !version.Equals ("Daily")) {
-				version = version.Substring (0, 3);
+				int end = version.IndexOf ('.') + 1;
+				while ((end < version.Length) && Char.IsDigit (version [end])) {
+					end++;
+				}
+				version = version.Substring (0, end);
 			}
 
 			string lmKeyLocalMachine = "HKEY_LOCAL_MACHINE\\SOFTWARE\\";
@@ -341,6 +347,8 @@ namespace LorneVia
 				reader.Close();
       }
 			catch (Exception excep) {
+				if (reader != null)
+					reader.Close();
 				string message = excep.Message;
 				MessageBoxWrite(message);
 				return 0;
@@ -641,9 +649,13 @@ namespace LorneVia
 						if (!confTable.ContainsKey(version)) {
 							confTable.Add(version, confFile);
 						}
-						// Versions are compared as strings, not numerically. The menu below
-						// follows the same ordinal order of the SortedDictionary.
-						if ((latestVersion == null) || (version.CompareTo(latestVersion) > 0)) {
+						// Versions such as 1.9 and 1.16 are compared numerically, others such as
+						// "Daily" as strings. The menu below keeps the ordinal order of the
+						// SortedDictionary.
+						Version number, latestNumber;
+						if ((latestVersion == null) ||
+						    ((Version.TryParse(version, out number) && Version.TryParse(latestVersion, out latestNumber)) ?
+						     (number > latestNumber) : (version.CompareTo(latestVersion) > 0))) {
 							latestVersion = version;
 						}
 						continue;
@@ -811,6 +823,12 @@ namespace LorneVia
 				optTbl["log-push"]            = "set";
 				optTbl["log-info"]            = "set";
 				optTbl["log-debug"]           = "set";
+			}
+			if (sslCheckBox.Checked) {
+				optTbl["SSL"]                 = "set";
+			}
+			if (certificatePathTextBox.Text.Length > 0) {
+				optTbl["SSLTrustStore"]       = certificatePathTextBox.Text;
 			}
 			if (VSPluginLogCheckBox.Checked) {
 				optTbl["VSplugin_log_info"]   = "set";

@@ -118,6 +118,12 @@ namespace LorneVia.Tests
 		[Fact]
 		public void StartFileThatCannotBeReadGivesNoVersion()
 		{
+			File.Delete(Path.Combine(dir, "Galdatia", "startaldcs.conf"));
+			using (LorneVia form = new LorneVia(new string[] {"-all"})) {
+				Assert.Contains("startaldcs.conf", Output(form));
+				Assert.Empty(form.lmiTable);
+			}
+			WriteStart("1.4", "1.5");
 			using (LorneVia form = new LorneVia(new string[] {"-all"})) {
 				Environment.SetEnvironmentVariable("CommonProgramFiles(x86)", Path.Combine(dir, "missing"));
 				Assert.Null(form.parseStartVelvoRioConf());
@@ -154,6 +160,19 @@ namespace LorneVia.Tests
 				Assert.Null(form.GetConfVersion());
 				form.printVersionInformation();
 				Assert.Contains("VelvoRio version 9.9 is unknown", Output(form));
+			}
+
+			// 1.10 is higher than 1.9, and its registry key keeps both minor digits.
+			Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Galdatia\LM\1.10", "VelvorioVersion", "1.10");
+			foreach (string version in new string[] {"1.9", "1.10"}) {
+				Directory.CreateDirectory(Path.Combine(dir, version));
+				File.Copy(conf15, Path.Combine(dir, version, "velvorio.conf"));
+				File.WriteAllText(Path.Combine(dir, version, "compatibility.cfg"), "compatibility-code=0" + version + "\n");
+			}
+			WriteStart("1.9", "1.10");
+			using (LorneVia form = new LorneVia(new string[] {"-all"})) {
+				Assert.Contains("Loaded " + Path.Combine(dir, "1.10", "velvorio.conf"), Output(form));
+				Assert.Equal("1.10", form.GetConfVersion());
 			}
 		}
 
@@ -251,6 +270,12 @@ namespace LorneVia.Tests
 				Assert.True(form.HasUnsavedData());
 				port.Text = "7015";
 				Assert.False(form.HasUnsavedData());
+				CheckBox ssl = Find<CheckBox>(form, "sslCheckBox");
+				ssl.Checked = false;
+				Assert.True(form.HasUnsavedData());
+				ssl.Checked = true;
+				Find<TextBox>(form, "certificatePathTextBox").Text = "other.pem";
+				Assert.True(form.HasUnsavedData());
 				Find<DataGridView>(form, "LMiDataGridView").Rows[1].Cells[0].Value = "renamed";
 				Assert.True(form.HasUnsavedData());
 			}
