@@ -121,11 +121,11 @@ namespace LorneVia
 
 			string lmKeyLocalMachine = "HKEY_LOCAL_MACHINE\\SOFTWARE\\";
 
-			string lm10LMKey = "Wow6432Node\\";
+			string lmKeyWow6432Node = "Wow6432Node\\";
 			string lmKeyRest = "Galdatia\\LM\\" + version;
 			// The 32-bit view under Wow6432Node is tried first, then the native path.
 			// Registry.GetValue returns null when the key or value is missing.
-			string value = (string) Registry.GetValue (lmKeyLocalMachine + lm10LMKey + lmKeyRest, "VelvorioVersion", null);
+			string value = (string) Registry.GetValue (lmKeyLocalMachine + lmKeyWow6432Node + lmKeyRest, "VelvorioVersion", null);
 			if (value == null) {
 				value = (string) Registry.GetValue (lmKeyLocalMachine + lmKeyRest, "VelvorioVersion", null);
 			}
@@ -628,8 +628,8 @@ namespace LorneVia
 						return null;
 					}
 				}
-				string proceduresPath = commonProgramFiles + "\\Galdatia\\startaldcs.conf";
-				startVelvorio = new StreamReader(proceduresPath);
+				string startConfPath = commonProgramFiles + "\\Galdatia\\startaldcs.conf";
+				startVelvorio = new StreamReader(startConfPath);
 				string version = null;
 				do {
 					string line = startVelvorio.ReadLine();
