@@ -349,8 +349,7 @@ namespace LorneVia
 			catch (Exception excep) {
 				if (reader != null)
 					reader.Close();
-				string message = excep.Message;
-				MessageBoxWrite(message);
+				MessageBoxWrite(excep.Message);
 				return 0;
       }
       return 1;
@@ -697,7 +696,7 @@ namespace LorneVia
 		public void BindDataGridView(Hashtable ht, DataGridView dgv)
 		{
 			dgv.Rows.Clear();
-			IDictionaryEnumerator enumerator = (IDictionaryEnumerator) ht.GetEnumerator();
+			IDictionaryEnumerator enumerator = ht.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
 				string lineName = (string) enumerator.Key;
@@ -777,7 +776,7 @@ namespace LorneVia
 			}
 			if (optTbl.ContainsKey("VSplugin_log_file")) {
 				string vscopy = (string) optTbl["VSplugin_log_file"];
-				if (((string) vscopy) != "") {
+				if (vscopy != "") {
 					VSPluginlogFileTextBox.Text = vscopy;
 				} else {
 					VSPluginlogFileTextBox.Text = "%temp%\\lmeignore.log";
