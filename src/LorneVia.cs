@@ -113,7 +113,7 @@ namespace LorneVia
 			// so "1.5.2" becomes "1.5" and "1.10" stays "1.10". "Daily" is kept whole.
 			if ((version.Length > 3) && !version.Equals ("Daily")) {
 				int end = version.IndexOf ('.') + 1;
-				while ((end < version.Length) && Char.IsDigit (version [end])) {
+				while ((end < version.Length) && char.IsDigit (version [end])) {
 					end++;
 				}
 				version = version.Substring (0, end);
@@ -519,7 +519,6 @@ namespace LorneVia
 					}
 					// Options must precede their respective sections.
 					if (needClientInit || needTLS || needVSLog) {
-						// Options must precede their respective sections
 						if (line.Contains("Task Manager server instances") || 
 						    line.Contains("[TM-instances]") ||
 						    line.Contains("#LM(i) server instances") || 
