@@ -344,14 +344,15 @@ namespace LorneVia
 
 				} while (reader.Peek() != -1);
 				MessageBoxWrite("Loaded " + fileName);
-				reader.Close();
       }
 			catch (Exception excep) {
-				if (reader != null)
-					reader.Close();
 				MessageBoxWrite(excep.Message);
 				return 0;
       }
+			finally {
+				if (reader != null)
+					reader.Close();
+			}
       return 1;
     }
 
